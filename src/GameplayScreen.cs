@@ -144,9 +144,9 @@ namespace PowerHour
                 // Songs start
                 if (songs.Count - 1 > 0)
                 {
-                    // Random.Next excludes its upper bound, so i falls in 0..Count-2. With exactly
+                    // Random.Next excludes its upper bound, so i falls in 0..Count-1. With exactly
                     // one song this step is skipped and i stays 0.
-                    i = rand.Next(0, songs.Count - 1);
+                    i = rand.Next(0, songs.Count);
                 }
              
                 // Seeing if playlist was found
@@ -258,7 +258,7 @@ namespace PowerHour
             // beers: after 8 shots, 12 / 12 = 1 beer.
             double BACtrue = 1.5;
             amount[0] = .0000;
-            for (int j = 1; j < 60; j++)
+            for (int j = 1; j <= 60; j++)
             {
                 amount[j] = amount[j - 1] + BACtrue;
             }
@@ -580,7 +580,7 @@ namespace PowerHour
                     {
                         
                         // Finds next random song, sees if its longer than 1 min, if its not it doesn't play it
-                        i = rand.Next(0, songs.Count - 1);
+                        i = rand.Next(0, songs.Count);
                         if (songs[i].Duration.Minutes < 1 || songs[i].IsProtected || MediaPlayer.State == MediaState.Stopped)
                         {
                             MediaPlayer.Play(Sound.minlong);
@@ -1072,9 +1072,9 @@ namespace PowerHour
             ReadOnlyCollection<Matrix> celebrateTransforms = celebrateAnimation.BoneTransforms;
             ReadOnlyCollection<Matrix> waveTransforms = waveAnimation.BoneTransforms;
             ReadOnlyCollection<Matrix> standTransforms0 = standAnimation0.BoneTransforms;
-            // In Transition mode every loop overwrites the same entries, so the stand pose is the
+            // In All mode every loop overwrites the same entries, so the stand pose is the
             // one that remains.
-            if (animationPlaybackMode == AnimationPlaybackMode.Transition)
+            if (animationPlaybackMode == AnimationPlaybackMode.All)
             {
                 // finalBoneTransforms has BoneCount entries, so this loop assumes every animation
                 // supplies at least that many bone transforms.

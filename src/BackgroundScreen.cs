@@ -16,7 +16,7 @@ namespace PowerHour
     /// <summary>
     /// Draws the controlling player's avatar, or a random one, posed by preset avatar animations.
     /// </summary>
-    class avatarBackgroundScreen : GameScreen
+    class BackgroundScreen : GameScreen
     {
         #region Fields
         const float CameraRotateSpeed = 0.1f;
@@ -70,7 +70,7 @@ namespace PowerHour
         #region Initialization
 
 
-        public avatarBackgroundScreen()
+        public BackgroundScreen()
         {
             TransitionOnTime = TimeSpan.FromSeconds(0.5);
             TransitionOffTime = TimeSpan.FromSeconds(0.5);
@@ -221,9 +221,9 @@ namespace PowerHour
            ReadOnlyCollection<Matrix> standTransforms0 = standAnimation0.BoneTransforms; 
 
 
-            // In Cycle mode each loop overwrites the one before it, so the stand pose is what
+            // In All mode each loop overwrites the one before it, so the stand pose is what
             // remains after the three passes.
-            if (animationPlaybackMode == AnimationPlaybackMode.Cycle)
+            if (animationPlaybackMode == AnimationPlaybackMode.All)
             {
                 
                         // Bounded by finalBoneTransforms.Count, so each source collection must be
