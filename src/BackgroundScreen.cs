@@ -130,6 +130,7 @@ namespace PowerHour
         public override void UnloadContent()
         {
             content.Unload();
+            avatarRenderer.Dispose();
         }
 
 

@@ -121,7 +121,7 @@ namespace PowerHour
             rand = new Random();
 
             // verifies that there are songs
-            if (sampleMediaLibrary.Songs.Count() - 1 >= 1)
+            if (sampleMediaLibrary.Songs.Count() - 1 >= 0)
             {
                 //finds power hour playlist
                 playlist = sampleMediaLibrary.Playlists.ToArray<Playlist>();
@@ -129,10 +129,10 @@ namespace PowerHour
                 test = "All Music";
 
                 // The loop does not stop at the first match, so if several playlists are named
-                // "Power Hour" the last one is used.
+                // "Power Hour" the last one with songs is used. An empty one is passed over.
                 for (int j = 0; j < playlist.Length; j++)
                 {    
-                    if (playlist[j].Name == "Power Hour")
+                    if (playlist[j].Name == "Power Hour" && playlist[j].Songs.Count > 0)
                     {
                         songs = sampleMediaLibrary.Playlists.ToArray<Playlist>()[j].Songs;
                         test = sampleMediaLibrary.Playlists.ToArray<Playlist>()[j].Name;
@@ -492,6 +492,7 @@ namespace PowerHour
         public override void UnloadContent()
         {
             content.Unload();
+            avatarRenderer.Dispose();
         }
 
         #endregion
@@ -897,7 +898,7 @@ namespace PowerHour
             Vector2 size = new Vector2(ScreenManager.GraphicsDevice.Viewport.Width, ScreenManager.GraphicsDevice.Viewport.Height);
             // SaveState restores the device state after the noise effect, and the blend mode None
             // makes the video fully opaque.
-            spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Deferred, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Immediate, SaveStateMode.SaveState);
 
                 postProcessEffect.Begin();
                 postProcessEffect.CurrentTechnique.Passes[0].Begin();
@@ -978,7 +979,7 @@ namespace PowerHour
             #endregion
 
             #region Draws Song Notes And Title
-            // Both values are null only when the constructor found fewer than two songs.
+            // Both values are null only when the constructor found no songs.
             if (artist == null & title == null)
             {
                 // Eight black copies offset by 2 px, then the orange copy in the centre, give

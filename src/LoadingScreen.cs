@@ -194,5 +194,11 @@ namespace PowerHour
             }
 
         }
+
+        //Unloads the content manager that the constructor made
+        public override void UnloadContent ()
+        {
+            content.Unload();
+        }
     }
 }

@@ -110,8 +110,8 @@ namespace PowerHour
             spriteBatch.DrawString(font, text, new Vector2(position.X + 452 + (float)Math.Sin(time * 10) * selectionFade * 5, position.Y + 222), Color.Black,
 0, origin, scale, 0, 0);
 
-            // The orange text is drawn last so it sits on top of the black outline.
-            spriteBatch.DrawString(font, text, new Vector2(position.X + 450 + (float)Math.Sin(time * 10) * selectionFade * 5, position.Y + 220), Color.Orange,
+            // The coloured text is drawn last so it sits on top of the black outline.
+            spriteBatch.DrawString(font, text, new Vector2(position.X + 450 + (float)Math.Sin(time * 10) * selectionFade * 5, position.Y + 220), colour,
                 0, origin, scale, 0, 0);
         }
 

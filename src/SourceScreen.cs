@@ -32,9 +32,9 @@ namespace PowerHour
             // Create our menu entries.
 
              MenuEntry[] sourceMenuEntry = new MenuEntry[6];
-            // A count of 0 or more than 4 gives only the single no-sources entry plus Back. Only 1
-            // to 4 sources are listed.
-            switch (MediaSource.GetAvailableMediaSources().Count)
+            // A count of 0 gives only the single no-sources entry plus Back. Of more than 4
+            // sources, the first 4 are listed.
+            switch (Math.Min(MediaSource.GetAvailableMediaSources().Count, 4))
             {
                 case 0:
                     sourceMenuEntry[0] = new MenuEntry("No Sources Found");
@@ -170,8 +170,8 @@ namespace PowerHour
         /// </summary>
         protected override void OnCancel(PlayerIndex playerIndex)
         {
-            // Cancel pushes a new main menu for the same player.
-            ScreenManager.AddScreen(new MainMenuScreen(), playerIndex);
+            // Cancel closes the picker, uncovering the main menu beneath it.
+            ExitScreen();
         }
 
 

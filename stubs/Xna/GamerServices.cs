@@ -116,7 +116,7 @@ namespace Microsoft.Xna.Framework.GamerServices
     {
     }
 
-    public class AvatarRenderer
+    public class AvatarRenderer : IDisposable
     {
         public const int BoneCount = 71;
 
@@ -134,6 +134,10 @@ namespace Microsoft.Xna.Framework.GamerServices
         }
 
         public void Draw(IList<Matrix> bones, AvatarExpression expression)
+        {
+        }
+
+        public void Dispose()
         {
         }
     }

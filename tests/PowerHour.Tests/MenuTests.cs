@@ -141,7 +141,7 @@ namespace PowerHour.Tests
         }
 
         [Fact]
-        public void ThePickerListsEachSourceAndBackGoesToTheMenu()
+        public void ThePickerListsEachSourceAndBackOrCancelGoesToTheMenu()
         {
             MusicFolder music = new MusicFolder().Song("Den", "Band", "One", 90).Song("Kitchen", "Band", "Two", 90);
             GameDriver game = GameDriver.AtMainMenu(music.Root);
@@ -151,6 +151,11 @@ namespace PowerHour.Tests
             Assert.Equal(new[] { "Choose a Media Source", "Den", "Kitchen", "Back" },
                          game.Entries.SkipWhile(text => text != "Choose a Media Source"));
 
+            game.Tap(Keys.Escape);
+            Assert.Equal(new[] { typeof(DisclaimScreen), typeof(BackgroundScreen), typeof(MainMenuScreen) },
+                         game.Screens.Select(screen => screen.GetType()));
+
+            game.Tap(Keys.Enter);
             game.Tap(Keys.Down);
             game.Tap(Keys.Down);
             game.Tap(Keys.Enter);
@@ -160,7 +165,7 @@ namespace PowerHour.Tests
         }
 
         [Fact]
-        public void WithNoSourcesOrMoreThanFourThePickerSaysSo()
+        public void WithNoSourcesThePickerSaysSoAndOfMoreThanFourListsTheFirstFour()
         {
             GameDriver game = GameDriver.AtMainMenu();
 
@@ -176,7 +181,8 @@ namespace PowerHour.Tests
                 five.Song(source, "Band", "One", 90);
             game = GameDriver.AtMainMenu(five.Root);
             game.Tap(Keys.Enter);
-            Assert.Contains("No Sources Found Press A to return", game.Drawn);
+            Assert.Equal(new[] { "Choose a Media Source", "A", "B", "C", "D", "Back" },
+                         game.Entries.SkipWhile(text => text != "Choose a Media Source"));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -77,9 +78,10 @@ namespace PowerHour.Tests
         }
 
         [Fact]
-        public void WithoutThePlaylistEverySongOfTheSourceCanPlay()
+        public void WithoutThePlaylistOrWithAnEmptyOneEverySongOfTheSourceCanPlay()
         {
-            MusicFolder music = new MusicFolder().Song("Den", "Band", "One", 90).Song("Den", "Band", "Two", 90);
+            MusicFolder music = new MusicFolder().Song("Den", "Band", "One", 90).Song("Den", "Band", "Two", 90)
+                .PowerHourPlaylist("Den");
             GameDriver game = GameDriver.InPowerHour(music.Root);
 
             Assert.Contains("Playlist: All Music", game.Drawn);
@@ -89,11 +91,20 @@ namespace PowerHour.Tests
         }
 
         [Fact]
-        public void ASourceWithFewerThanTwoSongsHasNoSongs()
+        public void ASourceWithOneSongPlaysItAndOneWithNoneSaysSo()
         {
             MusicFolder music = new MusicFolder().Song("Den", "Band", "One", 90);
+            Directory.CreateDirectory(Path.Combine(music.Root, "Empty"));
             GameDriver game = GameDriver.InPowerHour(music.Root);
 
+            Assert.Contains(game.Drawn, text => text.StartsWith("Band - One ~  0 : 0"));
+            PlayMinutes(game, 1);
+            Assert.Equal(new[] { "Band - One", "Band - One" }, SongsPlayed(game));
+
+            game = GameDriver.AtMainMenu(music.Root);
+            game.Tap(Keys.Enter);
+            game.Tap(Keys.Down);
+            game.Tap(Keys.Enter);
             Assert.Contains("No Songs Found, go back and choose a different source", game.Drawn);
             Assert.Contains("Playlist: None Found", game.Drawn);
             Assert.Empty(SongsPlayed(game));
