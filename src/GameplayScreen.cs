@@ -24,7 +24,7 @@ namespace PowerHour
 
         #region Music Variables
         bool flagplaylist = false;
-        string test;
+        string playlistName;
         int length = 1;
         int start;
         Playlist[] playlist;
@@ -39,7 +39,7 @@ namespace PowerHour
         string title;
         string together;
         int counter = 0;
-        int c = 0;
+        int playlistIndex = 0;
         string sourceName = "";
         #endregion
 
@@ -68,7 +68,7 @@ namespace PowerHour
         // BAC
         double[,] BAC = new double[61, 2]; // BAC[beer#,gender]
 
-        int i = 0;
+        int songIndex = 0;
 
         // HLSL.
         Effect postProcessEffect;
@@ -126,7 +126,7 @@ namespace PowerHour
                 //finds power hour playlist
                 playlist = sampleMediaLibrary.Playlists.ToArray<Playlist>();
                 songs = sampleMediaLibrary.Songs;
-                test = "All Music";
+                playlistName = "All Music";
 
                 // The loop does not stop at the first match, so if several playlists are named
                 // "Power Hour" the last one with songs is used. An empty one is passed over.
@@ -134,8 +134,8 @@ namespace PowerHour
                 {    
                     if (playlist[j].Name == "Power Hour" && playlist[j].Songs.Count > 0)
                     {
-                        songs = sampleMediaLibrary.Playlists.ToArray<Playlist>()[j].Songs;
-                        test = sampleMediaLibrary.Playlists.ToArray<Playlist>()[j].Name;
+                        songs = playlist[j].Songs;
+                        playlistName = playlist[j].Name;
                         flagplaylist = true;
                     }
                 }
@@ -144,16 +144,16 @@ namespace PowerHour
                 // Songs start
                 if (songs.Count - 1 > 0)
                 {
-                    // Random.Next excludes its upper bound, so i falls in 0..Count-1. With exactly
-                    // one song this step is skipped and i stays 0.
-                    i = rand.Next(0, songs.Count);
+                    // Random.Next excludes its upper bound, so songIndex falls in 0..Count-1. With
+                    // exactly one song this step is skipped and songIndex stays 0.
+                    songIndex = rand.Next(0, songs.Count);
                 }
              
                 // Seeing if playlist was found
                 if (flagplaylist == true)
                 {
                     // Checks if song is over 1 minute (1 minute reserved for alert song when changing songs), if not it doesn't play
-                    if (songs[c].Duration.Minutes < 1 || songs[c].IsProtected)
+                    if (songs[playlistIndex].Duration.Minutes < 1 || songs[playlistIndex].IsProtected)
                     {
                         MediaPlayer.Play(Sound.minlong);
                         artist = "-";
@@ -163,20 +163,20 @@ namespace PowerHour
                     // If song is >= 1 min it plays it and sets artist, and title
                     else
                     {
-                        MediaPlayer.Play(songs[c]);
-                        artist = (songs[c].Artist).ToString();
-                        title = (songs[c].Name).ToString();
+                        MediaPlayer.Play(songs[playlistIndex]);
+                        artist = songs[playlistIndex].Artist.ToString();
+                        title = songs[playlistIndex].Name;
                     }
-                    // c advances even when the alert sound played instead, so a song that is too
-                    // short or protected still uses up its slot.
-                    c += 1;
+                    // playlistIndex advances even when the alert sound played instead, so a song that
+                    // is too short or protected still uses up its slot.
+                    playlistIndex += 1;
                 }
 
                 // If playlist not found
                 else
                 {
                     // Checks if song is over 1 minute (1 minute reserved for alert song when changing songs), if not it doesn't play
-                    if (songs[i].Duration.Minutes < 1 || songs[i].IsProtected)
+                    if (songs[songIndex].Duration.Minutes < 1 || songs[songIndex].IsProtected)
                     {
                         MediaPlayer.Play(Sound.minlong);
                         artist = "-";
@@ -184,9 +184,9 @@ namespace PowerHour
                     }
                     else
                     {
-                        artist = (songs[i].Artist).ToString();
-                        title = (songs[i].Name).ToString();
-                        MediaPlayer.Play(songs[i]);
+                        artist = songs[songIndex].Artist.ToString();
+                        title = songs[songIndex].Name;
+                        MediaPlayer.Play(songs[songIndex]);
                     }
                 }
 
@@ -256,11 +256,11 @@ namespace PowerHour
             BAC[0, 1] = .0000;
             // Each shot counts as 1.5 units, so amount[j] = 1.5 * j. Draw divides by 12 to show
             // beers: after 8 shots, 12 / 12 = 1 beer.
-            double BACtrue = 1.5;
+            double shotUnits = 1.5;
             amount[0] = .0000;
             for (int j = 1; j <= 60; j++)
             {
-                amount[j] = amount[j - 1] + BACtrue;
+                amount[j] = amount[j - 1] + shotUnits;
             }
 
             // Rows are indexed by the shot count (0..60). Column 0 is drawn under the guy and
@@ -542,22 +542,22 @@ namespace PowerHour
                 // if a song doesn't start within 1 minute (1 minute reserved for alert song when changing songs) randomly selects a new song
                 if (MediaPlayer.PlayPosition.Minutes >= 1)
                 {
-                    // A fresh Random is created every round. On the playlist path the value of i
-                    // is not used.
+                    // A fresh Random is created every round. On the playlist path the value of
+                    // songIndex is not used.
                     rand2 = new Random();
-                    i = rand2.Next(0, songs.Count - 1);
+                    songIndex = rand2.Next(0, songs.Count - 1);
 
                     // Checks if there is a playlist
                     if (flagplaylist == true)
                     {
-                        // Reets c if counter is greater than total songs
-                        if (c > songs.Count - 1)
+                        // Resets playlistIndex if counter is greater than total songs
+                        if (playlistIndex > songs.Count - 1)
                         {
-                            c = 0;
+                            playlistIndex = 0;
                         }
 
                         // Checks if the song is longer than 1 minute, if not it doesn't play it
-                        if (songs[c].Duration.Minutes < 1 || songs[c].IsProtected || MediaPlayer.State == MediaState.Stopped)
+                        if (songs[playlistIndex].Duration.Minutes < 1 || songs[playlistIndex].IsProtected || MediaPlayer.State == MediaState.Stopped)
                         {
                             MediaPlayer.Play(Sound.minlong);
                             artist = "-";
@@ -567,13 +567,13 @@ namespace PowerHour
                         // If the song is longer than 1 minute it plays it
                         else
                         {
-                            MediaPlayer.Play(songs[c]);
-                            artist = ((songs[c].Artist).ToString());
-                            title = ((songs[c].Name).ToString());
+                            MediaPlayer.Play(songs[playlistIndex]);
+                            artist = songs[playlistIndex].Artist.ToString();
+                            title = songs[playlistIndex].Name;
                         }
                         
-                        // Increments c
-                        c += 1;
+                        // Increments playlistIndex
+                        playlistIndex += 1;
                     }
 
                     // When there is no playlist
@@ -581,8 +581,8 @@ namespace PowerHour
                     {
                         
                         // Finds next random song, sees if its longer than 1 min, if its not it doesn't play it
-                        i = rand.Next(0, songs.Count);
-                        if (songs[i].Duration.Minutes < 1 || songs[i].IsProtected || MediaPlayer.State == MediaState.Stopped)
+                        songIndex = rand.Next(0, songs.Count);
+                        if (songs[songIndex].Duration.Minutes < 1 || songs[songIndex].IsProtected || MediaPlayer.State == MediaState.Stopped)
                         {
                             MediaPlayer.Play(Sound.minlong);
                             artist = "-";
@@ -590,9 +590,9 @@ namespace PowerHour
                         }
                         else
                         {
-                            artist = ((songs[i].Artist).ToString());
-                            title = ((songs[i].Name).ToString());
-                            MediaPlayer.Play(songs[i]);
+                            artist = songs[songIndex].Artist.ToString();
+                            title = songs[songIndex].Name;
+                            MediaPlayer.Play(songs[songIndex]);
                         }
                     }
 
@@ -1012,15 +1012,15 @@ namespace PowerHour
                 spriteBatch.DrawString(gameFont, together, new Vector2(240, y + 20), Color.Orange, 0f, new Vector2(0, 0), .75f, SpriteEffects.None, .1f);
 
             }
-            // test is null only when the library check in the constructor failed. Otherwise it
-            // holds "All Music" or the playlist name.
-            if (test == null)
+            // playlistName is null only when the library check in the constructor failed.
+            // Otherwise it holds "All Music" or the playlist's name.
+            if (playlistName == null)
             {
                 spriteBatch.DrawString(gameFont, "Playlist: None Found", new Vector2(240, y + 60), Color.Black, 0f, new Vector2(0, 0), .5f, SpriteEffects.None, .1f);
             }
             else
             {
-                spriteBatch.DrawString(gameFont, "Playlist: " + test, new Vector2(240, y + 60), Color.Black, 0f, new Vector2(0, 0), .5f, SpriteEffects.None, .1f);
+                spriteBatch.DrawString(gameFont, "Playlist: " + playlistName, new Vector2(240, y + 60), Color.Black, 0f, new Vector2(0, 0), .5f, SpriteEffects.None, .1f);
             }
             spriteBatch.DrawString(gameFont, "Source: " + sourceName, new Vector2(240, y + 80), Color.Black, 0f, new Vector2(0, 0), .5f, 0, .1f);
 
