@@ -16,24 +16,21 @@ namespace PowerHour
     /// </summary>
     internal class SetUpMenuScreen : GameScreen
     {
-        private Texture2D gameplaybackground;
+        private Texture2D setup;
         private Texture2D website;
         public override void Draw(GameTime gameTime)
         {
-            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            var viewportSize = new Vector2(viewport.Width,ScreenManager.GraphicsDevice.Viewport.Height);
-
             var backgroundposition = new Vector2(192, 108);
             int bpx = (int)backgroundposition.X;
             int bpy = (int)backgroundposition.Y;
-            gameplaybackground = ScreenManager.Game.Content.Load<Texture2D>("setup");
+            setup = ScreenManager.Game.Content.Load<Texture2D>("setup");
             website = ScreenManager.Game.Content.Load<Texture2D>("website");
 
             ScreenManager.SpriteBatch.Begin();
             // The website image sits 275 right of and 40 above the background corner. From (192,
             // 108) that is (467, 68).
             ScreenManager.SpriteBatch.Draw(website, new Vector2(bpx + 275, bpy - 40), Color.White);
-            ScreenManager.SpriteBatch.Draw(gameplaybackground, backgroundposition, Color.White);
+            ScreenManager.SpriteBatch.Draw(setup, backgroundposition, Color.White);
             ScreenManager.SpriteBatch.End();
         }
 

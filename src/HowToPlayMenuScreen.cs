@@ -15,7 +15,7 @@ namespace PowerHour
     /// </summary>
     class HowToPlayMenuScreen : GameScreen
     {
-        Texture2D gameplaybackground;
+        Texture2D howtoplay;
         Texture2D website;
 
         //draw the how to play page
@@ -23,23 +23,22 @@ namespace PowerHour
         {
             // Both loads run on every draw; ContentManager returns its cached copy after the
             // first.
-            gameplaybackground = ScreenManager.Game.Content.Load<Texture2D>("howtoplay");
+            howtoplay = ScreenManager.Game.Content.Load<Texture2D>("howtoplay");
             website = ScreenManager.Game.Content.Load<Texture2D>("website");
 
 
             Vector2 position = new Vector2(192, 108);
-            // Despite the names, top and bottom hold X and Y, so the website image lands at (467,
-            // 68).
-            int top = (int)position.X;
-            int bottom = (int)position.Y;
+            // The website image lands at (467, 68).
+            int x = (int)position.X;
+            int y = (int)position.Y;
 
             //draws the background and picture
             this.ScreenManager.SpriteBatch.Begin();
             // The website image is drawn before the background, so the background covers it
             // wherever they overlap.
-            this.ScreenManager.SpriteBatch.Draw(website, new Vector2(top + 275, bottom-40), Color.White);
+            this.ScreenManager.SpriteBatch.Draw(website, new Vector2(x + 275, y-40), Color.White);
             
-            this.ScreenManager.SpriteBatch.Draw(gameplaybackground, position, Color.White);
+            this.ScreenManager.SpriteBatch.Draw(howtoplay, position, Color.White);
             this.ScreenManager.SpriteBatch.End();
         }
 
