@@ -188,22 +188,19 @@ namespace PowerHour
         /// </summary>
         void UpdateCamera(GameTime gameTime)
         {
-            double x =gameTime.ElapsedGameTime.TotalMilliseconds;
-
             // Constrain the values for arc & distance
             this.cameraArc = MathHelper.Clamp(this.cameraArc, -90.0f, 90.0f);
-            // Keeps the arc within ±90 degrees so the camera never passes over the vertical.
             this.cameraDistance = MathHelper.Clamp(this.cameraDistance,CameraMinDistance, CameraMaxDistance);
 
             // Looks from (0, 0, d) toward (1, 1, 0), so the avatar sits off centre. At d = 5 the
             // eye is at (0, 0, 5).
-            Matrix originTranslate = Matrix.CreateLookAt(
+            Matrix cameraView = Matrix.CreateLookAt(
                 new Vector3(0.0f, 0.0f, cameraDistance),
                 new Vector3(1f, 1f, 0f),
                 Vector3.Up);
             // Applies the Y rotation, then the X arc, then the look-at. With the defaults that is
             // 5 degrees of rotation and 1 degree of arc.
-            view = Matrix.CreateRotationY(MathHelper.ToRadians(cameraRotation)) * Matrix.CreateRotationX(MathHelper.ToRadians(cameraArc))* originTranslate;
+            view = Matrix.CreateRotationY(MathHelper.ToRadians(cameraRotation)) * Matrix.CreateRotationX(MathHelper.ToRadians(cameraArc))* cameraView;
 
         }
 
@@ -288,19 +285,19 @@ namespace PowerHour
         {
             // Assumes every bone comes after its parent in index order, so one forward pass finds
             // all descendants. With parents [-1, 0, 1, 0] and bone 1, the result is [1, 2].
-            List<int> influencingParentBones = new List<int>();
-            influencingParentBones.Add((int)avatarBone);
+            List<int> influencedBones = new List<int>();
+            influencedBones.Add((int)avatarBone);
 
-            for (int parentBoneIdx = influencingParentBones[0] + 1;
+            for (int parentBoneIdx = influencedBones[0] + 1;
                 parentBoneIdx < parentBones.Count;
                 parentBoneIdx++)
             {
                 // Contains is a linear scan, so the whole pass is quadratic in the bone count.
-                if (influencingParentBones.Contains(parentBones[parentBoneIdx]))
-                    influencingParentBones.Add(parentBoneIdx);
+                if (influencedBones.Contains(parentBones[parentBoneIdx]))
+                    influencedBones.Add(parentBoneIdx);
             }
 
-            return influencingParentBones;
+            return influencedBones;
         }
         #endregion
     }
