@@ -77,8 +77,6 @@ namespace PowerHour
         public override void Draw(GameTime gameTime)
         {
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            Rectangle fullscreen = new Rectangle(0, 0,viewport.Width, viewport.Height);
             byte fade = TransitionAlpha;
             var backgroundposition = new Vector2(192, 108);
           

@@ -93,7 +93,7 @@ namespace PowerHour
                 ExitScreen();
                 return;
             }
-            else if (((input.IsMenuCancel(ControllingPlayer, out playerIndex))))
+            else if (input.IsMenuCancel(ControllingPlayer, out playerIndex))
             {
                 if (Cancelled != null)
                     Cancelled(this, new PlayerIndexEventArgs(playerIndex));

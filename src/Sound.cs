@@ -60,7 +60,7 @@ namespace PowerHour
         /// Every instance reloads and overwrites the shared static fields.
         /// </summary>
         public Sound(PowerHourGame G) 
-            : base((Game)G)
+            : base(G)
         {
             bottle_1 = G.Content.Load<SoundEffect>("sounds/bottle_pop_2");
             bottle_2 = G.Content.Load<SoundEffect>("sounds/bottle_pop_3");

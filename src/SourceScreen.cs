@@ -151,7 +151,6 @@ namespace PowerHour
         #endregion
         public override void Draw(GameTime gameTime)
         {
-            var backgroundposition = new Vector2(192, 108);
             // Multiplying by 10/10 leaves TransitionAlpha unchanged, so a fully transitioned-on
             // picker blacks out everything behind it.
             ScreenManager.FadeBackBufferToBlack(TransitionAlpha * 10 / 10);
