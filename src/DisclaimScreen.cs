@@ -82,7 +82,7 @@ namespace PowerHour
           
             // SpriteBlendMode.None draws without alpha blending. The fade therefore works by
             // scaling the colour toward black, not by transparency.
-            spriteBatch.Begin(Microsoft.Xna.Framework.Graphics.SpriteBlendMode.None);
+            spriteBatch.Begin(SpriteBlendMode.None);
             this.ScreenManager.SpriteBatch.Draw(website, new Vector2(backgroundposition.X + 275, backgroundposition.Y - 40), Color.White);
             // The tint follows TransitionAlpha. A fade of 128 draws the image at about half
             // brightness.
